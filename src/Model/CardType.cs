@@ -1,0 +1,8 @@
+namespace Quavivel.AlphabetMatch.Model
+{
+    public enum CardType
+    {
+        Letter,
+        Image
+    }
+}

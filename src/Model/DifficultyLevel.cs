@@ -1,0 +1,9 @@
+namespace Quavivel.AlphabetMatch.Model
+{
+    public enum DifficultyLevel
+    {
+        Easy,
+        Medium,
+        Hard
+    }
+}

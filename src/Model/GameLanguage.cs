@@ -1,0 +1,7 @@
+namespace Quavivel.AlphabetMatch.Model
+{
+    public enum GameLanguage
+    {
+        English
+    }
+}

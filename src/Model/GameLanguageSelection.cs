@@ -1,0 +1,7 @@
+namespace Quavivel.AlphabetMatch.Model
+{
+    public class GameLanguageSelection
+    {
+        public GameLanguage Language { get; set; }
+    }
+}
