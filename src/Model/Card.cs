@@ -80,11 +80,11 @@ namespace Quavivel.AlphabetMatch.Model
         }
 
         /// <summary>
-        /// Hashes only the letter, so an image card with no letter throws here.
+        /// Hashes only the letter; a card with no letter hashes to 0.
         /// </summary>
         public override int GetHashCode()
         {
-            return _letter.GetHashCode();
+            return _letter?.GetHashCode() ?? 0;
         }
 
         /// <summary>

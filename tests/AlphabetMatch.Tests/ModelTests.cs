@@ -67,6 +67,7 @@ namespace AlphabetMatch.Tests
                     }
                 }
             }
+            Assert.Single(new[] { new Card(CardType.Image, 0), new Card(CardType.Image, 0) }.Distinct());
         }
 
         [Fact]
