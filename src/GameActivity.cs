@@ -111,7 +111,7 @@ namespace Quavivel.AlphabetMatch
         private void OnSoundClick(object sender, EventArgs e)
         {
             _viewModel.SwitchSound();
-            _viewModel.SaveSettingsAync();
+            _viewModel.SaveSettingsAsync();
         }
 
         /// <summary>
@@ -190,7 +190,7 @@ namespace Quavivel.AlphabetMatch
         {
             _timer.Stop();
             _viewModel.SaveNewScoreAsync();
-            _viewModel.SaveSettingsAync();
+            _viewModel.SaveSettingsAsync();
             StartActivity(new Intent(this, typeof(ScoresActivity)));
             Finish();
         }

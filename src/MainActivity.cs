@@ -22,7 +22,7 @@ namespace Quavivel.AlphabetMatch
             SetContentView(Resource.Layout.MainLayout);
 
             _vmGameData = new GameDataVM();
-            _vmGameData.LoadSettingsAync();
+            _vmGameData.LoadSettingsAsync();
 
             FindViewById<Button>(Resource.Id.MainNewGameButton).Click += OnNewGameClick;
             FindViewById<Button>(Resource.Id.MainScoresButton).Click += OnScoresClick;
@@ -42,7 +42,7 @@ namespace Quavivel.AlphabetMatch
         private void OnReviewClick(object sender, EventArgs e)
         {
             _vmGameData.ReviewClicked();
-            _vmGameData.SaveSettingsAync();
+            _vmGameData.SaveSettingsAsync();
             MarketHelper.NavigateToReview(this);
         }
     }

@@ -135,7 +135,7 @@ namespace Quavivel.AlphabetMatch
             _viewModel.SetIsInitialized();
             // A separate view model tracks the selection that is saved when a new game starts.
             _vmGameData = new GameDataVM();
-            _vmGameData.LoadSettingsAync();
+            _vmGameData.LoadSettingsAsync();
         }
 
         private void InitializeAds()
@@ -218,7 +218,7 @@ namespace Quavivel.AlphabetMatch
             // Copies the swiped selection into the settings before saving, so the new game uses
             // it.
             _vmGameData.UpdateSettings();
-            _vmGameData.SaveSettingsAync();
+            _vmGameData.SaveSettingsAsync();
             Intent intent = new Intent(this, typeof(GameActivity));
             StartActivity(intent);
             Finish();

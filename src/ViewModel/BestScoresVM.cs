@@ -105,7 +105,7 @@ namespace Quavivel.AlphabetMatch.ViewModel
         internal void Reviewed()
         {
             GameSettings.UserReviewed = true;
-            SaveSettingsAync();
+            SaveSettingsAsync();
         }
 
         /// <summary>
@@ -143,7 +143,7 @@ namespace Quavivel.AlphabetMatch.ViewModel
             GameSettings.SelectedLevelIndex = _selectedLevelIndex;
         }
 
-        internal void SaveSettingsAync()
+        internal void SaveSettingsAsync()
         {
             DataAccessHelper.SaveGameSettingsAsync(GameSettings);
         }

@@ -137,7 +137,7 @@ namespace Quavivel.AlphabetMatch.ViewModel
             ListOfLanguages = new List<GameLanguageSelection>();
         }
 
-        internal void LoadSettingsAync()
+        internal void LoadSettingsAsync()
         {
             // Loads only once; later calls keep the first settings and lists.
             if (_gameSettings != null)
@@ -186,7 +186,7 @@ namespace Quavivel.AlphabetMatch.ViewModel
         /// async void: callers cannot await it or catch its errors; the save runs on a worker
         /// thread.
         /// </summary>
-        internal async void SaveSettingsAync()
+        internal async void SaveSettingsAsync()
         {
             if(_gameSettings == null)
             {

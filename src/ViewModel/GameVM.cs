@@ -108,7 +108,7 @@ namespace Quavivel.AlphabetMatch.ViewModel
         #endregion
 
         #region methods for DataAccessLayer
-        internal void SaveSettingsAync()
+        internal void SaveSettingsAsync()
         {
             DataAccessHelper.SaveGameSettingsAsync(_gameSettings);
         }
