@@ -56,7 +56,6 @@ namespace Quavivel.AlphabetMatch.ViewModel
 
         internal bool DisplayInterstitialAd()
         {
-            var gamesPlayed = _gameSettings.NumberOfGamesPlayed;
             return false;
         }
 
